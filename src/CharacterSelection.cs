@@ -203,9 +203,8 @@ public class CharacterSelection : MonoBehaviour
 			iTween.MoveTo(CameraObj , Position2.transform.position , 0.3f);
 			actionDone = true;
 
-			// The lock state below reads the key of the gender now shown, which is built only by
-			// browsing or buying.
-			MaleSS = "B" + MaleCharacterCounter;
+			// The lock state below reads the key of the character now shown, built here first.
+			FemaleSS = "G" + FemaleCharacterCounter;
 
 			if(PlayerPrefs.GetInt(FemaleSS) == 0)
 			{
@@ -234,7 +233,7 @@ public class CharacterSelection : MonoBehaviour
 			iTween.MoveTo(CameraObj , Position1.transform.position , 0.3f);
 			actionDone = true;
 
-			FemaleSS = "G" + FemaleCharacterCounter;
+			MaleSS = "B" + MaleCharacterCounter;
 
 			if(PlayerPrefs.GetInt(MaleSS) == 0)
 			{

@@ -194,8 +194,8 @@ public class GameController : MonoBehaviour {
 	{
         UserEarning.text = "3000";
 		print ("Mission Complete");
-        // Next is hidden once "SM" is above 20.
-        if(PlayerPrefs.GetInt("SM")>20){
+        // Next is hidden once "MS" is above 20.
+        if(PlayerPrefs.GetInt("MS")>20){
             NextBtn.SetActive(false);
         } else {
             NextBtn.SetActive(true);

@@ -79,9 +79,9 @@ public class PlayerUtill : MonoBehaviour
             int cointemp=PlayerPrefs.GetInt("Coins");
             cointemp += 3000;
             PlayerPrefs.SetInt("Coins", cointemp);
-            // Mission advances only when SM is at most Mission. For example, Mission 2 with SM 2
-            // becomes 3, while SM 3 leaves it at 2.
-            if(PlayerPrefs.GetInt("Mission")+1>PlayerPrefs.GetInt("SM"))
+            // Mission advances only when MS is at most Mission. For example, Mission 2 with MS 2
+            // becomes 3, while MS 3 leaves it at 2.
+            if(PlayerPrefs.GetInt("Mission")+1>PlayerPrefs.GetInt("MS"))
             {
                 int temp1=PlayerPrefs.GetInt("Mission");
                  temp1++;
