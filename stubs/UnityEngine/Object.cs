@@ -227,7 +227,7 @@ namespace UnityEngine
 			building++;
 			scenes[scene].build();
 			building--;
-			foreach (var g in objects.ToList()) Refresh(g);
+			foreach (var g in objects.Where(g => g.transform.parent == null).ToList()) Refresh(g);
 			StartAll();
 		}
 
