@@ -28,7 +28,7 @@ public class PlayerUtill : MonoBehaviour
         {
             MaleCharacters[PlayerPrefs.GetInt("MCS")].SetActive(true);
         }
-        AddsShowed = true;
+        AddsShowed = false;
     }
     // Update is called once per frame
     void Update()
@@ -48,12 +48,12 @@ public class PlayerUtill : MonoBehaviour
     {
         if (col.transform.root.gameObject.CompareTag("enemy"))
         {
-            // This uses the enemy body's speed, not this car's. Only hits above 10 cost health.
-            if (col.transform.GetComponent<Rigidbody>().velocity.magnitude > 10)
+            // This uses the enemy body's speed, not this car's. Only hits above 10 cost health, and
+            // none once the car is stopped.
+            if (CarHealth >= 0 && col.transform.GetComponent<Rigidbody>().velocity.magnitude > 10)
             {
                 CarHealth -= 25;
-                // Health steps 100, 75, 50, 25, 0, -25, so the fifth fast hit stops the car. Later
-                // fast hits repeat this.
+                // Health steps 100, 75, 50, 25, 0, -25, so the fifth fast hit stops the car, once.
                 if (CarHealth < 0)
                 {
                     transform.GetComponent<RCC_CarControllerV3>().KillOrStartEngine();

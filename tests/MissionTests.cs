@@ -137,6 +137,7 @@ public class MissionTests : GameTest
 		Assert.Equal((3100, missionAfter), (Pref("Coins"), Pref("Mission")));
 		Assert.True(Shown("MissionComplete"));
 		Assert.Equal(("3000", nextShown), (Label("Earning"), Shown("Next")));
+		Assert.Single(output.ToString().Split('\n'), "Ads: interstitial");
 	}
 
 	[Fact]
