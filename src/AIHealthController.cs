@@ -40,9 +40,10 @@ public class AIHealthController : MonoBehaviour
 				transform.GetComponent<RCC_AICarController>().PlayerCCar = col.gameObject;
 
 				// Strictly below zero, so from 100 the fifth fast ram (health -25) kills, not the
-				// fourth (health 0).
-				if(CarHealth < 0)
+				// fourth (health 0); a car already killed by a ram or a rocket is not killed again.
+				if(CarHealth < 0 && !killTriggered)
 				{
+					killTriggered = true;
 					transform.GetComponent<RCC_CarControllerV3>().KillOrStartEngine();
 
 					aiController.carIsDead = true;
