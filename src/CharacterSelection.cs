@@ -54,6 +54,13 @@ public class CharacterSelection : MonoBehaviour
 		UserCoinTxt.text = playercoin.ToString();
 	}	
 
+	// The car shop may have spent coins since this screen was last shown.
+	void OnEnable()
+	{
+		playercoin = PlayerPrefs.GetInt("Coins");
+		UserCoinTxt.text = playercoin.ToString();
+	}
+
 
 	void Update () 
 	{

@@ -35,8 +35,10 @@ public class SelectCar : MonoBehaviour {
 		// SmoothFollow frames the cars.
 		CameraFollow.transform.root.GetComponent<SWS.splineMove>().enabled=false;
 		CameraFollow.GetComponent<UnityStandardAssets.Utility.SmoothFollow>().enabled=true;
-		CameraFollow.GetComponent<UnityStandardAssets.Utility.SmoothFollow>().target=Cars[0].transform;
-		
+		CameraFollow.GetComponent<UnityStandardAssets.Utility.SmoothFollow>().target=Cars[CarNumber].transform;
+		// The other shop may have spent coins since this screen was last shown.
+		playerCoins=PlayerPrefs.GetInt("Coins");
+		UserCoinTxt.text=playerCoins.ToString();
 	}
 	
 	void Start () {

@@ -103,6 +103,8 @@ public class MenuTests : GameTest
 		Assert.Equal(1, Pref("VS"));
 		Assert.True(Shown("LevelSelection"));
 		Assert.False(Shown("SelectCar"));
+		Run("LevelSelection OnclickBack");
+		Assert.Same(Find("Car1").transform, follow.target);
 	}
 
 	[Fact]
@@ -151,6 +153,11 @@ public class MenuTests : GameTest
 		Assert.Equal((1, -1), (Pref("MCS"), Pref("FCS")));
 		Assert.True(Shown("SelectCar") && Shown("MainCamera"));
 		Assert.False(Shown("CharacterSelection") || Shown("CharacterCamera"));
+
+		// Each shop spends the balance that the other one left.
+		Assert.Equal("500", Label("Coins"));
+		Run("SelectCar OnclickRight", "SelectCar OnclickBuy", "SelectCar OnClickSelectCharacter");
+		Assert.Equal((400, "400"), (Pref("Coins"), Label("CharacterCoins")));
 	}
 
 	[Fact]
