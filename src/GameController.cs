@@ -70,7 +70,7 @@ public class GameController : MonoBehaviour {
 		for (int i = 0; i < carsToSpawn; i++) {
 			// Random.Range with ints excludes the upper bound, so only BumpedCars 0 to 3 are ever
 			// picked.
-			bCar[i]=(GameObject)Instantiate(BumpedCars[UnityEngine.Random.Range(0,4)],SpawnPositions[i].transform.position,Quaternion.identity);
+			bCar[i]=Instantiate(BumpedCars[UnityEngine.Random.Range(0,4)],SpawnPositions[i].transform.position,Quaternion.identity);
 			Arrows[i].SetActive(true);
 		}
 
