@@ -76,16 +76,12 @@ public class PlayerUtill : MonoBehaviour
         {
             // Hiding the trophy's whole root keeps it from firing this trigger again.
             col.gameObject.transform.root.transform.gameObject.SetActive(false);
-            int cointemp=PlayerPrefs.GetInt("Coins");
-            cointemp += 3000;
-            PlayerPrefs.SetInt("Coins", cointemp);
+            PlayerPrefs.SetInt("Coins", PlayerPrefs.GetInt("Coins") + 3000);
             // Mission advances only when MS is at most Mission. For example, Mission 2 with MS 2
             // becomes 3, while MS 3 leaves it at 2.
             if(PlayerPrefs.GetInt("Mission")+1>PlayerPrefs.GetInt("MS"))
             {
-                int temp1=PlayerPrefs.GetInt("Mission");
-                 temp1++;
-                 PlayerPrefs.SetInt("Mission", temp1);
+                 PlayerPrefs.SetInt("Mission", PlayerPrefs.GetInt("Mission") + 1);
                  Invoke("ShowLevels", 3);
                  print("Mission Incremented");
             }
