@@ -28,8 +28,8 @@ public class CharacterSelection : MonoBehaviour
 	int MaleCharacterCounter;
 	int FemaleCharacterCounter;
 
-	string MaleSS = string.Empty;
-	string FemaleSS = string.Empty;
+	string MaleKey = string.Empty;
+	string FemaleKey = string.Empty;
 
 	bool MaleFlag;
 	bool FeMaleFlag;
@@ -83,9 +83,9 @@ public class CharacterSelection : MonoBehaviour
 
 			// Ownership is saved per character as "B" or "G" plus its index; 0 or unset means
 			// locked.
-			MaleSS = "B" + MaleCharacterCounter;
+			MaleKey = "B" + MaleCharacterCounter;
 
-			if(PlayerPrefs.GetInt(MaleSS) == 0)
+			if(PlayerPrefs.GetInt(MaleKey) == 0)
 			{
 				Price.SetActive(true);
 				Lock.SetActive(true);
@@ -112,9 +112,9 @@ public class CharacterSelection : MonoBehaviour
 
 			FemaleCharacters[FemaleCharacterCounter].GetComponent<Animator>().SetBool("a" + (FemaleCharacterCounter + 1) , true);
 
-			FemaleSS = "G" + FemaleCharacterCounter;
+			FemaleKey = "G" + FemaleCharacterCounter;
 
-			if(PlayerPrefs.GetInt(FemaleSS) == 0)
+			if(PlayerPrefs.GetInt(FemaleKey) == 0)
 			{
 				Lock.SetActive(true);
 				Price.SetActive(true);
@@ -147,9 +147,9 @@ public class CharacterSelection : MonoBehaviour
 
 			MaleCharacters[MaleCharacterCounter].GetComponent<Animator>().SetBool("a" + (MaleCharacterCounter + 1) , true);
 
-			MaleSS = "B" + MaleCharacterCounter;
+			MaleKey = "B" + MaleCharacterCounter;
 
-			if(PlayerPrefs.GetInt(MaleSS) == 0)
+			if(PlayerPrefs.GetInt(MaleKey) == 0)
 			{
 				Lock.SetActive(true);
 				Price.SetActive(true);
@@ -175,9 +175,9 @@ public class CharacterSelection : MonoBehaviour
 
 			FemaleCharacters[FemaleCharacterCounter].GetComponent<Animator>().SetBool("a" + (FemaleCharacterCounter + 1) , true);
 
-			FemaleSS = "G" + FemaleCharacterCounter;
+			FemaleKey = "G" + FemaleCharacterCounter;
 
-			if(PlayerPrefs.GetInt(FemaleSS) == 0)
+			if(PlayerPrefs.GetInt(FemaleKey) == 0)
 			{
 				Lock.SetActive(true);
 				Price.SetActive(true);
@@ -211,9 +211,9 @@ public class CharacterSelection : MonoBehaviour
 			actionDone = true;
 
 			// The lock state below reads the key of the character now shown, built here first.
-			FemaleSS = "G" + FemaleCharacterCounter;
+			FemaleKey = "G" + FemaleCharacterCounter;
 
-			if(PlayerPrefs.GetInt(FemaleSS) == 0)
+			if(PlayerPrefs.GetInt(FemaleKey) == 0)
 			{
 				Lock.SetActive(true);
 				Price.SetActive(true);
@@ -240,9 +240,9 @@ public class CharacterSelection : MonoBehaviour
 			iTween.MoveTo(CameraObj , Position1.transform.position , 0.3f);
 			actionDone = true;
 
-			MaleSS = "B" + MaleCharacterCounter;
+			MaleKey = "B" + MaleCharacterCounter;
 
-			if(PlayerPrefs.GetInt(MaleSS) == 0)
+			if(PlayerPrefs.GetInt(MaleKey) == 0)
 			{
 				Lock.SetActive(true);
 				Price.SetActive(true);
@@ -264,8 +264,8 @@ public class CharacterSelection : MonoBehaviour
 		// Every character costs 3000 coins here; the price arrays are not read.
 		if(MaleFlag && playercoin >= 3000)
 		{
-			MaleSS = "B" + MaleCharacterCounter;
-			PlayerPrefs.SetInt(MaleSS , 1);
+			MaleKey = "B" + MaleCharacterCounter;
+			PlayerPrefs.SetInt(MaleKey , 1);
 
 			// The balance and the unlock are written to PlayerPrefs at once so a purchase survives
 			// leaving the menu.
@@ -282,8 +282,8 @@ public class CharacterSelection : MonoBehaviour
 		// Only one gender flag is true at a time, so a single click spends at most once.
 		if(FeMaleFlag && playercoin >= 3000)
 		{
-			FemaleSS = "G" + FemaleCharacterCounter;
-			PlayerPrefs.SetInt(FemaleSS , 1);
+			FemaleKey = "G" + FemaleCharacterCounter;
+			PlayerPrefs.SetInt(FemaleKey , 1);
 
 			playercoin = playercoin - 3000;
 			PlayerPrefs.SetInt("Coins" , playercoin);

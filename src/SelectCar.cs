@@ -21,7 +21,7 @@ public class SelectCar : MonoBehaviour {
 	public int[] CarPrices=new int[]{};
 	public Text CarPriceTxt;
 	public Text UserCoinTxt;
-	private string SS=string.Empty;
+	private string CarKey=string.Empty;
 	private int playerCoins;
 	
 
@@ -135,9 +135,9 @@ public class SelectCar : MonoBehaviour {
 			
 			// Each car's unlock flag is stored under "CL" plus its index, e.g. car 3 reads "CL3";
 			// 0 means locked.
-			SS="CL"+CarNumber;
+			CarKey="CL"+CarNumber;
 			
-			if(PlayerPrefs.GetInt(SS)==0){
+			if(PlayerPrefs.GetInt(CarKey)==0){
 				LockImage.SetActive(true);
 				Ulockbtn.SetActive(true);
 				LevelBtn.SetActive(false);
@@ -158,8 +158,8 @@ public class SelectCar : MonoBehaviour {
 			CameraFollow.GetComponent<UnityStandardAssets.Utility.SmoothFollow>().target=Cars[CarNumber].transform;
 			CarPriceTxt.text=CarPrices[CarNumber].ToString();
 			
-			SS="CL"+CarNumber;
-			if(PlayerPrefs.GetInt(SS)==0){
+			CarKey="CL"+CarNumber;
+			if(PlayerPrefs.GetInt(CarKey)==0){
 				LockImage.SetActive(true);
 				Ulockbtn.SetActive(true);
 				LevelBtn.SetActive(false);
@@ -203,8 +203,8 @@ public class SelectCar : MonoBehaviour {
 		if(playerCoins>=CarPrices[CarNumber]){
 			playerCoins=playerCoins-CarPrices[CarNumber];
 			
-			SS="CL"+CarNumber;
-			PlayerPrefs.SetInt(SS,1);
+			CarKey="CL"+CarNumber;
+			PlayerPrefs.SetInt(CarKey,1);
 			
 			PlayerPrefs.SetInt("Coins",playerCoins);
 			UserCoinTxt.text=playerCoins.ToString();
